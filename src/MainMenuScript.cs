@@ -56,6 +56,12 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases {
 
 		}
 	}
+
+	IEnumerator allowAgain()
+	{
+		yield return new WaitForSeconds (1f);
+		once = false;
+	}
 	
 	public void playButton(){
 		Application.LoadLevel ("BusSelectionScene");
