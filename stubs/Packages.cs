@@ -27,7 +27,7 @@ public class RCC_Settings {
 
 namespace GameAnalyticsSDK {
 
-	public enum GAProgressionStatus { Start, Complete, Fail }
+	public enum GAProgressionStatus { Start, Fail }
 
 	public static class GameAnalytics {
 		public static void NewProgressionEvent (GAProgressionStatus status, string progression01, string progression02, int score) {

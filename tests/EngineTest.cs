@@ -14,6 +14,7 @@ public abstract class EngineTest {
 
 	protected EngineTest () {
 		Host.Reset();
+		UnityEngine.Random.InitState(1);
 		Console.SetOut(log);
 	}
 
