@@ -19,7 +19,7 @@ public class GamePlayFailCamera : MonoBehaviour
    
     public void StartMoving()
 	{
-		Vector3 ForwardOfBus = Target.transform.forward*20;
+		Vector3 ForwardOfBus = Target.transform.position + Target.transform.forward*20;
 
 		// A slow move at speed 30. MoveDone runs when it ends.
 		iTween.MoveTo(gameObject, iTween.Hash(

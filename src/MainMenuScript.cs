@@ -107,11 +107,11 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases {
 	#region Trigger Scripts
 	
 	/// <summary>
-	/// Any collider entering starts the looping camera cycle, and each entry starts another
-	/// instance of the loop.
+	/// Any collider entering starts the looping camera cycle over, so only one loop runs.
 	/// </summary>
 	void  OnTriggerEnter ( Collider col  ){
-		StartCoroutine(officalCamera());
+		StopCoroutine("officalCamera");
+		StartCoroutine("officalCamera");
 	}
 	
 	void  OnTriggerExit ( Collider col  ){
@@ -151,7 +151,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases {
 	
 	/// <summary>
 	/// Endless cycle of 7.5 + 5 + 5 + 5 + 5 + 5 = 32.5 s per pass. It stops only when this object
-	/// is disabled or destroyed.
+	/// is disabled or destroyed, or when a trigger entry starts it over.
 	/// </summary>
 	IEnumerator officalCamera()
 	{	
@@ -188,6 +188,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases {
 			GameObject.Find ("Police Camera 1").GetComponent<Camera> ().enabled = true;
 			GameObject.Find ("Police Camera 2").GetComponent<Camera> ().enabled = false;
 			GameObject.Find ("Crim Back Cam").GetComponent<Camera> ().enabled = false;
+			GameObject.Find ("Crim Back Tire 2").GetComponent<Camera> ().enabled = false;
 			yield return new WaitForSeconds (5f);
 		}
 	}

@@ -20,7 +20,7 @@ public class PlayerHealthScript : MonoBehaviour {
 	{
 		
 		GetComponent<AudioSource>().Play();
-		Vector2 tempScale = healthBar.localScale;
+		Vector3 tempScale = healthBar.localScale;
 		// Each hit adds 0.01 to x; the bar fills toward 1, which means failure.
 		tempScale.x += scaleReduceVal;
 		healthBar.localScale = tempScale;

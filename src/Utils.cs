@@ -94,7 +94,7 @@ public class Utils
     {
         float yscale = obj.localScale.y;
 
-        return yscale * 960f / 640f * Screen.width / Screen.height;
+        return yscale * 960f / 640f * Screen.height / Screen.width;
     }
 
     public static float getMultiObjPosX(float x)

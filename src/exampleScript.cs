@@ -20,6 +20,11 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases
 		
     }
 
+    void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
+    }
+
 	public void purchaseIAppItem(){
 		// The result for this SKU comes back through PurchaseSuccessful or PurchaseFailed on this
 		// object.

@@ -24,6 +24,7 @@ namespace UnityEngine {
 					Destroy(child.gameObject);
 				}
 				go.transform.SetParent(null);
+				go.components.OfType<MonoBehaviour>().ToList().ForEach(b => b.Call("OnDestroy", null));
 				Host.objects.Remove(go);
 				go.components.ForEach(c => c.destroyed = true);
 			}
@@ -182,6 +183,11 @@ namespace UnityEngine {
 			Call(methodName, null);
 		}
 
+		/// <summary>Stops the coroutines of this behaviour that the named method started.</summary>
+		public void StopCoroutine (string methodName) {
+			Host.Stop(this, methodName);
+		}
+
 		public void Invoke (string methodName, float time) {
 			StartCoroutine(InvokeAfter(methodName, time));
 		}
@@ -203,7 +209,7 @@ namespace UnityEngine {
 			try {
 				IEnumerator routine = method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
 				if (routine != null) {
-					StartCoroutine(routine);
+					Host.Step(new Host.Routine { owner = this, body = routine, name = methodName });
 				}
 			}
 			catch (TargetInvocationException e) {
@@ -221,6 +227,7 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public float due;
+			public string name;
 		}
 
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -293,6 +300,10 @@ namespace UnityEngine {
 		static List<MonoBehaviour> Running () {
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
 				.Where(b => b.enabled).ToList();
+		}
+
+		internal static void Stop (MonoBehaviour owner, string name) {
+			routines.RemoveAll(r => r.owner == owner && r.name == name);
 		}
 
 		internal static void Step (Routine routine) {

@@ -191,7 +191,9 @@ public class GameplayTests : EngineTest {
 		health.HealthDecrementer = player.AddComponent<ParticleEmitter>();
 		health.gameOverDialog = Make("Game Over");
 		health.gameOverDialog.SetActive(false);
-		Make("PickupBlue").tag = "Bus";
+		GameObject bus = Make("PickupBlue");
+		bus.tag = "Bus";
+		bus.transform.position = new Vector3(100, 0, 50);
 		Make("OpponentCar").tag = "Opponent";
 		Make("Canvas");
 		Make("Police-2").AddComponent<Rigidbody>();
@@ -218,6 +220,9 @@ public class GameplayTests : EngineTest {
 		Assert.False(health.gameOverDialog.activeSelf);
 		Run(0.2f);
 		Assert.True(health.gameOverDialog.activeSelf);
+		Run(1.2f);
+		Assert.Equal(100, health.GamePlayFailCamera.transform.position.x, 3);
+		Assert.Equal(70, health.GamePlayFailCamera.transform.position.z, 3);
 	}
 
 	static AudioSource[] Sounds () {
