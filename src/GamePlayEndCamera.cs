@@ -25,10 +25,10 @@ public class GamePlayEndCamera : MonoBehaviour
 
     public void StartMoving()
 	{
-		Vector3 ForwardOfBus = Target.transform.rotation*Vector3.forward;
+		Vector3 ForwardOfOpponent = Target.transform.rotation*Vector3.forward;
 		// 60 units ahead along the opponent's facing, then 20 up. Facing +z from the origin gives
 		// (0, 20, 60).
-		Vector3 NewPos = ForwardOfBus*60;
+		Vector3 NewPos = ForwardOfOpponent*60;
 
 		NewPos = Target.transform.position + NewPos;
         NewPos.y = NewPos.y + 20;

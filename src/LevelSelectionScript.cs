@@ -82,8 +82,8 @@ public class LevelSelectionScript : MonoBehaviour {
                             
 									}
 					else {
-						 Transform pckit = horizontalContainers.GetChild(i);
-						pckit.GetChild(0).gameObject.SetActive(true);
+						 Transform child = horizontalContainers.GetChild(i);
+						child.GetChild(0).gameObject.SetActive(true);
 						Debug.Log("Locked " + totalUnlockedLevels + " Asd " + i);
 					}
 				

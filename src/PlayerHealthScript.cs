@@ -25,12 +25,12 @@ public class PlayerHealthScript : MonoBehaviour {
 		tempScale.x += scaleReduceVal;
 		healthBar.localScale = tempScale;
 
-		int ram = Random.Range (0, 100);
+		int chance = Random.Range (0, 100);
 
 		// Range gives 0 to 99, so this fires on 20% of hits.
-		if (ram < 20) {
-			GameObject cns = GameObject.Find("Canvas");
-			cns.SendMessage("PlayRandomRadioVoice");
+		if (chance < 20) {
+			GameObject canvas = GameObject.Find("Canvas");
+			canvas.SendMessage("PlayRandomRadioVoice");
 		}
 	
 		if(healthBar.localScale.x >= 1)

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 public class Utils
 {
     // Functions
-    public static Texture2D GetTexture2DFromByteArray(byte[] bmc)
+    public static Texture2D GetTexture2DFromByteArray(byte[] bytes)
     {
         return Texture2D.blackTexture;
     }
