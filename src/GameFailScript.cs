@@ -24,7 +24,6 @@ public class GameFailScript : MonoBehaviour {
 		// A near-zero time scale freezes gameplay behind the fail screen. Both buttons set it back
 		// to 1 before leaving.
 		Time.timeScale = 0.00001f;
-		Time.timeScale = 0.00001f;
 
 		GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "level", "" + Application.loadedLevel, 1);
 		ConsoliGSSUtills.showAd(2);

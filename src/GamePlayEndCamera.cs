@@ -35,7 +35,7 @@ public class GamePlayEndCamera : MonoBehaviour
 
 		// MoveDone runs on this object when the move ends and sets testDone.
 		iTween.MoveTo(gameObject, iTween.Hash(
-			"position", new Vector3(NewPos.x, NewPos.y, NewPos.z), "speed", 2000, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
+			"position", NewPos, "speed", 2000, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
 		));
 	}
     private void TestDone()
@@ -62,8 +62,6 @@ public class GamePlayEndCamera : MonoBehaviour
         // testDone is never cleared, so TestDone and its messages run every frame after the move.
         if (testDone)
         {
-            GameObject FirstOpponent = GameObject.Find("OpponentCar");
-            Rigidbody Target = FirstOpponent.GetComponent<Rigidbody>();
             TestDone();
         }
     }

@@ -23,7 +23,7 @@ public class GamePlayFailCamera : MonoBehaviour
 
 		// A slow move at speed 30. MoveDone runs when it ends.
 		iTween.MoveTo(gameObject, iTween.Hash(
-			"position", new Vector3(ForwardOfBus.x, ForwardOfBus.y, ForwardOfBus.z), "speed", 30, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
+			"position", ForwardOfBus, "speed", 30, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
 		));
 	}
 

@@ -26,10 +26,10 @@ public class GamePlayStartCamera : MonoBehaviour
     {
 
         iTween.MoveTo(gameObject, iTween.Hash(
-            "position", new Vector3(CarCamera.transform.localPosition.x, CarCamera.transform.localPosition.y, CarCamera.transform.localPosition.z), "speed", 200, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
+            "position", CarCamera.transform.localPosition, "speed", 200, "easetype", iTween.EaseType.easeInOutSine, "onComplete", "MoveDone", "onCompleteTarget", gameObject
         ));
         iTween.RotateTo(gameObject, iTween.Hash(
-            "rotation", new Vector3(CarCamera.transform.eulerAngles.x, CarCamera.transform.eulerAngles.y, CarCamera.transform.eulerAngles.z), "speed", 200, "easetype", iTween.EaseType.easeInOutSine
+            "rotation", CarCamera.transform.eulerAngles, "speed", 200, "easetype", iTween.EaseType.easeInOutSine
         ));
         // From here on only the RotateTo tween drives this camera's rotation.
         gameObject.GetComponent<SmoothLookAt>().enabled = false;

@@ -70,10 +70,6 @@ public class HitDetection : MonoBehaviour {
         gameCompleteCamera.transform.position = OpponentGameCompleteCameraPosition.transform.position;
         // Pitch is fixed at 20 degrees; yaw and roll follow the marker.
         gameCompleteCamera.transform.rotation = Quaternion.Euler(20, OpponentGameCompleteCameraPosition.transform.eulerAngles.y, OpponentGameCompleteCameraPosition.transform.eulerAngles.z);
-
-        GameObject janitor = GameObject.Find("Civilian_Janitor");
-
-        GameObject PoliceOfficer = GameObject.Find("Model_PoliceSquad_Special");
     }
     private void ScheduleGameCompleteDialog()
     {

@@ -22,16 +22,14 @@ public class Utils
     {
         // Multiplies by the screen aspect over the 960x640 layout's 1.5; at 1920x1080 the factor
         // is about 1.185.
-        float manipulateVal = valX * 640f / 960f * Screen.width / Screen.height;
-        return manipulateVal;
+        return valX * 640f / 960f * Screen.width / Screen.height;
     }
 
     public static float getMultiResY(float valY)
     {
         // Uses 1.5 times height over width, the inverse of getMultiResX, giving 0.84375 at
         // 1920x1080.
-        float manipulateVal = valY * 960f / 640f * Screen.height / Screen.width;
-        return manipulateVal;
+        return valY * 960f / 640f * Screen.height / Screen.width;
     }
 
     public static float getY(float valY)
@@ -99,9 +97,7 @@ public class Utils
 
     public static float getMultiObjPosX(float x)
     {
-        float a = x * 640f / 960f * Screen.width / Screen.height;
-
-        return a;
+        return x * 640f / 960f * Screen.width / Screen.height;
     }
 
     public static bool isInternetConnected()
